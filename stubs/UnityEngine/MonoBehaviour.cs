@@ -84,7 +84,7 @@ namespace UnityEngine
             }
             foreach (var behaviour in behaviours)
             {
-                if (behaviour.Started && behaviour.gameObject.activeInHierarchy && GameObject.InPlay.Contains(behaviour.gameObject))
+                if (behaviour.Started && behaviour.gameObject.activeInHierarchy)
                 {
                     behaviour.Call("Update", null);
                 }
