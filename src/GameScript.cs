@@ -148,6 +148,10 @@ public class GameScript : MonoBehaviour
 
     public void AddPointToScore()
     {
+        if (GameOver)
+        {
+            return;
+        }
         Score += 1;
         // Each delivery adds BonusTime, for example 4.5 seconds per point with the default.
         Time += BonusTime;

@@ -111,10 +111,11 @@ public class GameTests
     [Fact]
     public void BelowZeroSecondsTheGameOverPanelShowsAndTheClockAndKeysStop()
     {
-        var screens = Run(Join, "enter Target", "64.48", "0.02", "1 q");
+        var screens = Run(Join, "enter Target", "64.48", "0.02", "1 q", "enter Target");
         Assert.DoesNotContain("Final Score", screens[3]);
         Assert.Contains("Final Score: 1", screens[4]);
         Assert.Contains("Final Score: 1", screens[5]);
+        Assert.Contains("Final Score: 1", screens[6]);
         Assert.Contains("Packer1: PackerLow 1.00", screens[5]);
         Assert.DoesNotContain("Sound", screens[5]);
         Assert.InRange(GameObject.Find("GameController").GetComponent<GameScript>().Time, -0.03f, 0f);
