@@ -130,8 +130,7 @@ public class GameScript : MonoBehaviour
                         // A random clip at a pitch between 0.75 and 1.1 plays on each press.
                         // DwarfSounds must not be empty.
                         _myAudioSource.clip = DwarfSounds[Random.Range(0, DwarfSounds.Length)];
-                        var pitch = Random.Range(0.75f, 1.1f);
-                        _myAudioSource.pitch = pitch;
+                        _myAudioSource.pitch = Random.Range(0.75f, 1.1f);
                         _myAudioSource.Play();
                     }
                     
